@@ -84,7 +84,7 @@ namespace PrimitivesPro.Primitives
 		
 		    if (vertexCount + poleM > 60000) 
 		    {
-			    Debug.LogError("Too much vertices!");
+			    UnityEngine.Debug.LogError("Too much vertices!");
 			    return 0f;
 		    }
 

@@ -42,7 +42,7 @@ namespace PrimitivesPro.Primitives
             
             if (vertexCount > 60000) 
             {
-                Debug.LogError("Too much vertices!");
+                UnityEngine.Debug.LogError("Too much vertices!");
                 return 0f;
             }
 

@@ -1,0 +1,17 @@
+// Stands in for the Tutela SDK: InitializeWithAPIKey prints the call and raises Initialized.
+using System;
+
+namespace Tutela {
+    public class FailedToInitializeEventArgs : EventArgs {
+    }
+
+    public static class TutelaSDK {
+        public static event EventHandler Initialized;
+        public static event EventHandler<FailedToInitializeEventArgs> FailedToInitialize;
+
+        public static void InitializeWithAPIKey(string apiKey) {
+            Console.WriteLine("Tutela: initialize with API key " + apiKey);
+            if (Initialized != null) Initialized(null, EventArgs.Empty);
+        }
+    }
+}
