@@ -21,6 +21,7 @@ public class LinksDirector : MonoBehaviour
 	{
 		if (!isFacebookRewarded)
 		{
+			isFacebookRewarded = true;
 			PlayerPrefs.SetInt ("isFacebookRewarded", 1);
 			PlayerPrefs.Save ();
 			facebookCanHide.SetActive (false);
@@ -35,6 +36,7 @@ public class LinksDirector : MonoBehaviour
 	{
 		if (!isTwitterRewarded)
 		{
+			isTwitterRewarded = true;
 			PlayerPrefs.SetInt ("isTwitterRewarded", 1);
 			PlayerPrefs.Save ();
 			twitterCanHide.SetActive (false);
@@ -49,6 +51,7 @@ public class LinksDirector : MonoBehaviour
 	{
 		if (!isYoutubeRewarded)
 		{
+			isYoutubeRewarded = true;
 			PlayerPrefs.SetInt ("isYoutubeRewarded", 1);
 			PlayerPrefs.Save ();
 			youtubeCanHide.SetActive (false);
@@ -63,6 +66,7 @@ public class LinksDirector : MonoBehaviour
 	{
 		if (!isVkRewarded)
 		{
+			isVkRewarded = true;
 			PlayerPrefs.SetInt ("isVkRewarded", 1);
 			PlayerPrefs.Save ();
 			vkCanHide.SetActive (false);

@@ -50,20 +50,21 @@ namespace UnityEngine
 				Debug.LogError($"Scene '{name}' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
 		}
 
-		/// <summary>One frame of dt seconds: the input (a tap) first, then Start of new scripts,
-		/// Update, InvokeRepeating and coroutines; a scene load asked for during the frame ends it.</summary>
+		/// <summary>One frame of dt seconds: Start of new scripts, then the input (a tap, which Unity's
+		/// UI delivers during Update), Update, InvokeRepeating and coroutines; a scene load asked for
+		/// during the frame ends it.</summary>
 		public static void Frame(float dt, Action input = null)
 		{
 			frameCount++;
 			Time.deltaTime = dt;
 			Time.time += dt;
-			input?.Invoke();
 			foreach (var script in Scripts())
 				if (script.awoken && !script.started && Runs(script))
 				{
 					script.started = true;
 					Call(script, "Start", null);
 				}
+			input?.Invoke();
 			foreach (var script in Scripts())
 				if (script.started && Runs(script))
 					Call(script, "Update", null);
