@@ -105,20 +105,13 @@ namespace Example
 			return r;
 		}
 
-		/// <summary>What every gameplay scene has: analytics, sounds, sharing, tuning, the gameplay
+		/// <summary>What every gameplay scene has: analytics, sounds, sharing, social links, tuning, the gameplay
 		/// director with the four car prefabs, and the game menus with the speedometer and ads on. A
 		/// race starts at its briefing and gets the car's green arrow pointing at the checkpoints;
 		/// a free ride starts driving.</summary>
 		static GameMenusDirectorScript Gameplay(bool noDamage, GameObject[] checkpoints = null, Type pointer = null)
 		{
-			Wire.Add<AnalyticsDirector>("AnalyticsDirector");
-			var audio = Wire.Add<AudioSourceObject>("AudioSourceObject");
-			audio.purchaseSound = new AudioClip { name = "purchase" };
-			audio.buttonForwardClickSound = new AudioClip { name = "clickForward" };
-			audio.buttonBackClickSound = new AudioClip { name = "clickBack" };
-			audio.rewardSound = new AudioClip { name = "reward" };
-			audio.notificationSound = new AudioClip { name = "notification" };
-			Wire.Add<NativeFunctons>("NativeFunctons").shareTexture = new Texture2D { name = "shareImage" };
+			MenuScenes.SceneScripts();
 			Wire.Add<Ta4kaTuning>("Ta4kaTuning");
 			var d = Wire.Add<GameplayDirector>("GameplayDirector");
 			d.shesterkaPrefab = Car("shesterka", false);

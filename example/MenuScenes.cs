@@ -144,9 +144,9 @@ namespace Example
 				Of(closed).gameObject.SetActive(false);
 		}
 
-		/// <summary>The scripts that each menu scene has its own copy of: sounds, analytics, sharing
-		/// and the social links with their reward badges.</summary>
-		static void SceneScripts()
+		/// <summary>The scripts that each scene has its own copy of: sounds, analytics, sharing and
+		/// the social links with their reward badges.</summary>
+		internal static void SceneScripts()
 		{
 			var audio = Wire.Add<AudioSourceObject>("AudioSourceObject");
 			audio.purchaseSound = new AudioClip { name = "purchase" };
