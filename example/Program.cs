@@ -48,7 +48,7 @@ namespace Example
 				case "wait":
 					if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
 						goto default;
-					for (float t = 0f; t < seconds - 1e-4f; t += Step)
+					for (int frames = (int)Math.Round(seconds / Step); frames > 0; frames--)
 						Player.Frame(Step);
 					break;
 				case "drive": Player.Frame(Step, () => Drive(rest)); break;

@@ -231,14 +231,15 @@ public class GameMenusDirectorScript : MonoBehaviour {
 
   /// <summary>
   /// With 10 free respawns, presses 1 to 10 respawn the car and count down to 0, and the watch-ad
-  /// image appears at 0. The 11th press starts a rewarded ad, hides the image and refills the count
-  /// to 10 without respawning, so the 12th press respawns again.
+  /// image appears at 0. The 11th press starts a rewarded ad that grants nothing itself (code 1),
+  /// hides the image and refills the count to 10 without respawning, so the 12th press respawns again.
   /// </summary>
   public void PressRespawnButton() {
     AudioSourceObject.instance.PlayClickForwardSound();
 
     if (freeRespawnsCount == 0) {
       //play ad if limit is reached
+      unskippableAdsTrigger = 1;
       AdToAppDemoGUI.Instance.ShowRewarded();
 
       respawnNeedToWatchAdImage.SetActive(false);
