@@ -8,7 +8,7 @@ namespace Example
 {
 	public static class Wire
 	{
-		/// <summary>A new object named name (under parent when given) with the script added.</summary>
+		/// <summary>A new object named name (at its parent's place when given) with the script added.</summary>
 		public static T Add<T>(string name, Transform parent = null) where T : Component
 		{
 			var g = Child(name, parent);
@@ -19,6 +19,7 @@ namespace Example
 		{
 			var g = new GameObject(name);
 			g.transform.SetParent(parent);
+			g.transform.localPosition = Vector3.zero;
 			return g;
 		}
 
