@@ -22,7 +22,7 @@ namespace Tests
 		};
 
 		[Fact]
-		public void EveryGeneratorMakesACompleteMeshForEachNormalsTypeAndPivot()
+		public void EveryGeneratorMakesACompleteMeshWithFlatFaceNormalsForEachPivot()
 		{
 			foreach (var generate in generators)
 				foreach (NormalsType normals in Enum.GetValues(typeof(NormalsType)))
@@ -36,6 +36,20 @@ namespace Tests
 						Assert.Equal(count, mesh.normals.Length);
 						Assert.Equal(count, mesh.uv.Length);
 						Assert.Equal(count, mesh.tangents.Length);
+						var used = mesh.triangles.Select(t => mesh.vertices[t]).ToArray();
+						if (pivot == PivotPosition.Botttom)
+						{
+							Assert.Equal(0f, used.Min(v => v.y), 3);
+							Assert.True(used.Max(v => v.y) > 0.5f);
+						}
+						// The spherical cone's cap is a fan around one shared vertex, so only its sides are flat.
+						if (normals == NormalsType.Face && generate != generators[1])
+							for (int t = 0; t < mesh.triangles.Length; t += 3)
+							{
+								var n = mesh.normals[mesh.triangles[t]];
+								Assert.Equal(n, mesh.normals[mesh.triangles[t + 1]]);
+								Assert.Equal(n, mesh.normals[mesh.triangles[t + 2]]);
+							}
 					}
 		}
 
@@ -60,21 +74,13 @@ namespace Tests
 		}
 
 		[Fact]
-		public void VertexNormalsAreSmoothUnitsAndFaceNormalsFlat()
+		public void SphereVertexNormalsAreSmoothUnits()
 		{
 			var smooth = Sphere(NormalsType.Vertex, PivotPosition.Center);
 			var used = smooth.triangles.Distinct().ToArray();
 			Assert.All(used, i => Assert.Equal(1f, smooth.normals[i].magnitude, 3));
 			// On a sphere about its centre a smooth normal points along the position.
 			Assert.All(used, i => Assert.True(Vector3.Dot(smooth.normals[i], smooth.vertices[i].normalized) > 0.99f));
-
-			var flat = Sphere(NormalsType.Face, PivotPosition.Center);
-			for (int t = 0; t < flat.triangles.Length; t += 3)
-			{
-				var n = flat.normals[flat.triangles[t]];
-				Assert.Equal(n, flat.normals[flat.triangles[t + 1]]);
-				Assert.Equal(n, flat.normals[flat.triangles[t + 2]]);
-			}
 		}
 
 		[Fact]
