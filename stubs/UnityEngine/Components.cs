@@ -80,7 +80,6 @@ namespace UnityEngine.UI
 {
 	public class Graphic : Behaviour
 	{
-		public Color color { get; set; } = Color.white;
 		public RectTransform rectTransform => (RectTransform)transform;
 	}
 

@@ -59,9 +59,6 @@ namespace UnityEngine
 		internal bool active = true, asset, keep;
 
 		public Transform transform { get; }
-		public GameObject gameObject => this;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -131,7 +128,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
 		/// <summary>Clears the engine's own state of a component copied by Instantiate.</summary>
 		internal virtual void OnCloned() { }
