@@ -3,8 +3,6 @@
 // with their rules, the race labels, and the moving cameras, pointers and pulsing button.
 using System;
 using System.Linq;
-using System.Reflection;
-using Example;
 using UnityEngine;
 using Xunit;
 

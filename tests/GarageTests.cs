@@ -7,7 +7,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Example;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

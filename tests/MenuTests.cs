@@ -1,8 +1,5 @@
 // Jobs 1-5: the main menu opens in the machine's language with its rate-us and play-hint rules and
 // the banner; play loads the garage; rate us; the social links pay once each; sharing.
-using System;
-using System.IO;
-using System.Reflection;
 using Example;
 using UnityEngine;
 using Xunit;

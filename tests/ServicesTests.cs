@@ -1,10 +1,6 @@
 // Jobs 15-18: ads (start, banner, videos, rewards by the present director, banner clicks), analytics
 // events, the Tutela start and the legacy player data with its purchases through IAPDirector.
-using System;
-using System.IO;
-using System.Reflection;
 using System.Text.RegularExpressions;
-using Example;
 using UnityEngine;
 using Xunit;
 
