@@ -29,22 +29,14 @@ namespace PrimitivesPro
             uv       = newUV;
         }
 
-        // Unit normal of each vertex: the sum of its triangles' normals, each weighted by the triangle's area.
+        // Unit normal of each vertex from the triangles around it, as Mesh.RecalculateNormals makes it.
         public static void ComputeVertexNormals(Vector3[] vertices, int[] triangles, out Vector3[] normals)
         {
-            normals = new Vector3[vertices.Length];
-
-            for (int i = 0; i < triangles.Length; i += 3)
-            {
-                Vector3 a = vertices[triangles[i]];
-                Vector3 n = Vector3.Cross(vertices[triangles[i+1]] - a, vertices[triangles[i+2]] - a);
-                normals[triangles[i]]   += n;
-                normals[triangles[i+1]] += n;
-                normals[triangles[i+2]] += n;
-            }
-
-            for (int i = 0; i < normals.Length; i++)
-                normals[i].Normalize();
+            Mesh mesh = new Mesh();
+            mesh.vertices  = vertices;
+            mesh.triangles = triangles;
+            mesh.RecalculateNormals();
+            normals = mesh.normals;
         }
 
         // Unit normal of triangle a, b, c (the side it faces in Unity's clockwise winding).
