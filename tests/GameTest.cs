@@ -64,8 +64,6 @@ namespace Tests
 
 		protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
-		protected static GameObject Named(string name) => GameObject.Find(name);
-
 		protected static int Cash => PlayerPrefs.GetInt("playerCash");
 
 		public void Dispose()

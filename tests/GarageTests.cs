@@ -44,7 +44,7 @@ namespace Tests
 		string Tap(params string[] taps)
 		{
 			string output = Run(taps.Select(t => "tap " + (t.Split(' ')[0].Contains('.') ? t : "NewGarageDirector." + t)).ToArray());
-			Assert.DoesNotMatch("(?i)error:", output);
+			NoErrors(output);
 			return output;
 		}
 
