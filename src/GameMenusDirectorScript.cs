@@ -465,7 +465,7 @@ public class GameMenusDirectorScript : MonoBehaviour {
 
   //player got cash
   public void fsdfsdf() {
-    PersistentPlayerData.Instance.RewardPlayerWithUnskippableAd();
+    NewPersistentPlayerData.Instance.RewardPlayerWithUnskippableAd();
     cashIndicatorText.text = NewPersistentPlayerData.Instance.GetPlayerCash().ToString();
     AudioSourceObject.instance.PlayRewardSound();
   }

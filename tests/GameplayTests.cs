@@ -86,9 +86,11 @@ namespace Tests
 		{
 			ToRace("Time");
 			var m = Menus;
+			NewPersistentPlayerData.Instance.RewardPlayerWithCash(1000);
 			int cash = Cash;
 			string printed = Run(M + "fsdfsdf");
 			Assert.Equal(cash + 150, Cash);
+			Assert.Equal(Cash.ToString(), m.cashIndicatorText.text);
 			Assert.Contains("Sound: reward", printed);
 
 			printed += Run(M + "SetPauseMenuVisible True");
@@ -103,8 +105,7 @@ namespace Tests
 			Assert.False(m.controlsHitsContainer.activeSelf);
 			Assert.Contains("VehicleDamage: shesterka(Clone) repaired", Run(M + "PressRepairButton"));
 
-			// The legacy reward above went to the legacy data only; the game's own data pays from here.
-			cash = NewPersistentPlayerData.Instance.GetPlayerCash();
+			cash = Cash;
 			printed += Run(M + "RewardPlayerWithQuestProgress 30", M + "RewardPlayerWithQuestComplete 70");
 			Assert.Equal(cash + 100, Cash);
 			Assert.Equal(Cash.ToString(), m.cashIndicatorText.text);
