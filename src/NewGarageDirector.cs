@@ -401,6 +401,7 @@ public class NewGarageDirector : MonoBehaviour {
 			}
 			AdToAppDemoGUI.Instance.RemoveBanner();
 			loadingContainer.SetActive(true);
+			AnalyticsDirector.Instance.StartFreeRide();
 			SceneManager.LoadScene("freeRideGameplay");
 			break;
 		case 1:
@@ -411,6 +412,7 @@ public class NewGarageDirector : MonoBehaviour {
 				}
 				AdToAppDemoGUI.Instance.RemoveBanner();
 				loadingContainer.SetActive(true);
+				AnalyticsDirector.Instance.StartFreeRide();
 				SceneManager.LoadScene("freeRideStuntmapGameplay");
 			} else {
 				freeRideMissionPickMissionsContainer.SetActive(false);
@@ -427,6 +429,7 @@ public class NewGarageDirector : MonoBehaviour {
 				}
 				AdToAppDemoGUI.Instance.RemoveBanner();
 				loadingContainer.SetActive(true);
+				AnalyticsDirector.Instance.StartFreeRide();
 				SceneManager.LoadScene("freeRideSkateparkGameplay");
 			} else {
 				freeRideMissionPickMissionsContainer.SetActive(false);

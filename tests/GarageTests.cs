@@ -262,6 +262,7 @@ namespace Tests
 			Assert.Equal(scene, Player.ActiveScene);
 			Assert.Equal(ads && roll < 45, output.Contains("Appodeal: show NonSkippableVideo"));
 			Assert.Equal(ads, output.Contains("Appodeal: hide banner"));
+			Assert.Equal(scene.StartsWith("freeRide") ? 1 : 0, Regex.Matches(output, "Analytics: StartFreeRide").Count);
 		}
 
 		// Job 11
@@ -275,7 +276,7 @@ namespace Tests
 			Assert.Equal(1, PlayerPrefs.GetInt("isFreeRideMissionOpened"));
 			Assert.DoesNotContain("Share", Tap("TapOnPickFreeRideMission"));
 			Assert.True(On("freeRideMissionPickContainer") && !On("missionTypePickContainer"));
-			Tap("TapOnFreeRideMission 2");
+			Assert.DoesNotContain("StartFreeRide", Tap("TapOnFreeRideMission 2"));
 			Assert.True(On("freeRideMissionUnlockConfirmContainer") && !On("freeRideMissionPickMissionsContainer"));
 			Assert.Equal("1990", TextOf("freeRideMissionUnlockPriceText"));
 			Tap("TapOnConfirmUnlockFreeRideMission");
