@@ -1,6 +1,6 @@
-// The example host: plays Unity's part for the game's scripts. It builds the scenes (Scenes.cs,
+// The example host: plays Unity's part for the game's scripts. It builds the scenes (MenuScenes.cs,
 // GameplayScenes.cs), runs frames, and turns the commands read from standard input into taps,
-// waits, trigger contacts, the car's speed and banner clicks.
+// waits, trigger contacts, the car's speed and banner clicks; and it builds PrimitivesPro meshes.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -59,6 +59,7 @@ namespace Example
 					break;
 				case "click" when rest == "banner": Player.Frame(Step, Appodeal.clickBanner); break;
 				case "show": Show(); break;
+				case "mesh": GenerateMesh(rest); break;
 				default: Console.WriteLine("error: unknown command: " + line); break;
 			}
 			// A scene was loaded: its first frame, in which its scripts Start, comes before anything else.
@@ -93,6 +94,50 @@ namespace Example
 				Console.WriteLine($"error: {words[0]}: {inner.GetType().Name}: {inner.Message}");
 			}
 		}
+
+		/// <summary>Calls PrimitivesPro.Primitives.G's GenerateGeometry with a new Mesh and the given
+		/// arguments, then prints the mesh's vertex and triangle counts and its extent on each axis.</summary>
+		static void GenerateMesh(string what)
+		{
+			string[] words = what.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			var method = words.Length == 0 ? null : typeof(PrimitivesPro.Primitive).Assembly
+				.GetType("PrimitivesPro.Primitives." + words[0])?.GetMethod("GenerateGeometry", BindingFlags.Public | BindingFlags.Static);
+			if (method == null)
+			{
+				Console.WriteLine($"error: no mesh generator '{words.FirstOrDefault()}'");
+				return;
+			}
+			var parameters = method.GetParameters();
+			if (parameters.Length != words.Length)
+			{
+				Console.WriteLine($"error: {words[0]} takes {parameters.Length - 1} arguments: "
+					+ string.Join(" ", parameters.Skip(1).Select(p => p.Name)));
+				return;
+			}
+			var mesh = new Mesh();
+			try
+			{
+				method.Invoke(null, parameters.Select((p, i) => i == 0 ? mesh : Argument(words[i], p.ParameterType)).ToArray());
+			}
+			catch (Exception e)
+			{
+				var inner = e is TargetInvocationException t ? t.InnerException : e;
+				Console.WriteLine($"error: {words[0]}: {inner.GetType().Name}: {inner.Message}");
+				return;
+			}
+			var vertices = mesh.vertices;
+			string Extent(string axis, Func<Vector3, float> of) => $", {axis} {Number(vertices.Min(of))}..{Number(vertices.Max(of))}";
+			Console.WriteLine($"{words[0]}: {vertices.Length} vertices, {mesh.triangles.Length / 3} triangles"
+				+ (vertices.Length == 0 ? "" : Extent("x", v => v.x) + Extent("y", v => v.y) + Extent("z", v => v.z)));
+		}
+
+		/// <summary>A number in the invariant culture, or an enum value by its name.</summary>
+		static object Argument(string word, Type type) =>
+			!type.IsEnum ? Convert.ChangeType(word, type, CultureInfo.InvariantCulture)
+			: Enum.IsDefined(type, word) ? Enum.Parse(type, word)
+			: throw new FormatException($"'{word}' is not a {type.Name}: " + string.Join(", ", Enum.GetNames(type)));
+
+		static string Number(float value) => value.ToString("0.##", CultureInfo.InvariantCulture);
 
 		static GameObject Car() => GameplayDirector.Instance != null ? GameplayDirector.Instance.theCar : null;
 
