@@ -90,8 +90,7 @@ namespace Example
 			}
 			catch (Exception e)
 			{
-				var inner = e is TargetInvocationException t ? t.InnerException : e;
-				Console.WriteLine($"error: {words[0]}: {inner.GetType().Name}: {inner.Message}");
+				PrintError(words[0], e);
 			}
 		}
 
@@ -121,8 +120,7 @@ namespace Example
 			}
 			catch (Exception e)
 			{
-				var inner = e is TargetInvocationException t ? t.InnerException : e;
-				Console.WriteLine($"error: {words[0]}: {inner.GetType().Name}: {inner.Message}");
+				PrintError(words[0], e);
 				return;
 			}
 			var vertices = mesh.vertices;
@@ -138,6 +136,13 @@ namespace Example
 			: throw new FormatException($"'{word}' is not a {type.Name}: " + string.Join(", ", Enum.GetNames(type)));
 
 		static string Number(float value) => value.ToString("0.##", CultureInfo.InvariantCulture);
+
+		/// <summary>One error line for what a call through reflection threw.</summary>
+		static void PrintError(string what, Exception e)
+		{
+			var inner = e is TargetInvocationException t ? t.InnerException : e;
+			Console.WriteLine($"error: {what}: {inner.GetType().Name}: {inner.Message}");
+		}
 
 		static GameObject Car() => GameplayDirector.Instance != null ? GameplayDirector.Instance.theCar : null;
 
