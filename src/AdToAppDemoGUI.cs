@@ -26,7 +26,7 @@ public class AdToAppDemoGUI : MonoBehaviour {
     public void ShowVideo()
     {
         // Prefers the non-skippable video and tries the skippable one only when the first is not
-        // loaded; when neither is loaded, no video is requested.
+        // loaded; when neither is loaded, an interstitial is shown instead of a video.
         if (Appodeal.isLoaded((int) AppodealAdType.NonSkippableVideo))
         {
             Appodeal.show((int) AppodealAdType.NonSkippableVideo);
@@ -35,8 +35,10 @@ public class AdToAppDemoGUI : MonoBehaviour {
         {
             Appodeal.show((int) AppodealAdType.SkippableVideo);
         }
-
-        Appodeal.show((int) AppodealAdType.Interstitial);
+        else
+        {
+            Appodeal.show((int) AppodealAdType.Interstitial);
+        }
     }
 
     public void ShowRewarded()

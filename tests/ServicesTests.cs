@@ -28,7 +28,7 @@ namespace Tests
 			string video = Run("tap AdToAppDemoGUI.ShowVideo");
 			Assert.Contains("Appodeal: show NonSkippableVideo", video);
 			Assert.DoesNotContain("show SkippableVideo", video);
-			Assert.Contains("Appodeal: show Interstitial", video);
+			Assert.DoesNotContain("Interstitial", video);
 
 			// In the main menu no director takes the reward.
 			int cash = Cash;
