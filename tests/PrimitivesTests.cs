@@ -19,6 +19,8 @@ namespace Tests
 			(m, n, p) => TorusPrimitive.GenerateGeometry(m, 2f, 0.5f, 16, 8, 90f, n, p),
 			(m, n, p) => TorusKnotPrimitive.GenerateGeometry(m, 2f, 0.3f, 32, 6, 2, 3, n, p),
 			(m, n, p) => SuperEllipsoidPrimitive.GenerateGeometry(m, 1f, 2f, 1f, 8, 0.5f, 1f, n, p),
+			// A 360° cone is a whole sphere with no cap.
+			(m, n, p) => SphericalConePrimitive.GenerateGeometry(m, 1f, 12, 360f, n, p),
 		};
 
 		[Fact]

@@ -171,6 +171,10 @@ namespace PrimitivesPro.Primitives
                 }
 
             }
+            else if (normalsType == NormalsType.Face)
+            {
+                MeshUtils.DuplicateSharedVertices(ref vertices, ref uv, triangles, ti);
+            }
 
             mesh.vertices  = vertices;				
             mesh.uv        = uv;				
