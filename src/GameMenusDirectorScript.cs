@@ -347,8 +347,8 @@ public class GameMenusDirectorScript : MonoBehaviour {
   }
 
   /// <summary>
-  /// Index 0 is passed to the purchase director. Rewarded, subscribed to IAPDirector.Rewarded in
-  /// Awake, refreshes the cash text whenever that event fires.
+  /// Index 0 is passed to the purchase director. Rewarded, subscribed to IAPDirector.Rewarded from
+  /// Awake until OnDestroy, refreshes the cash text whenever that event fires.
   /// </summary>
   public void TapOnRemoveAdsForRealMoney() {
     IAPDirector.Instance.BuyConsumable(0);
@@ -461,6 +461,10 @@ public class GameMenusDirectorScript : MonoBehaviour {
     adsTimer = 60f;
 
     freeRespawnsCount = freeRespawnsMax;
+  }
+
+  void OnDestroy() {
+    IAPDirector.Rewarded -= Rewarded;
   }
 
   //player got cash

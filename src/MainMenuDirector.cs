@@ -10,6 +10,7 @@ public class MainmenuDirector : MonoBehaviour
 	public GameObject playButtonHintImage;
 
     private float carRotationSpeed = 11f;
+	private LinksDirector.RewardDelegate reward;
 
 	public void pressMoreGames ()
 	{
@@ -61,10 +62,15 @@ public class MainmenuDirector : MonoBehaviour
 			PlayerPrefs.Save ();
 		}
 		
-		LinksDirector.onReward += delegate() 
+		LinksDirector.onReward += reward = delegate() 
 		{
 			AudioSourceObject.instance.PlayRewardSound ();
 			NewPersistentPlayerData.Instance.RewardPlayerWithUnskippableAd ();
 		};
+	}
+
+	void OnDestroy ()
+	{
+		LinksDirector.onReward -= reward;
 	}
 }

@@ -31,7 +31,7 @@ namespace Tests
 		}
 
 		/// <summary>Starts the game again as a new run of the app would, with LANG set while it
-		/// starts; the game's objects subscribe to static events in Awake and never leave, so the last
+		/// starts; the kept objects subscribe to static events in Awake and never leave, so the last
 		/// run's subscribers are dropped. Returns what the start printed.</summary>
 		protected string Restart(string lang = "en_US.UTF-8")
 		{

@@ -131,7 +131,13 @@ namespace Tests
 			string load = Run(M + "TapOnLoadAnotherScene garageScene");
 			Assert.Equal(video, load.Contains("Appodeal: show NonSkippableVideo"));
 			Assert.Equal("garageScene", Player.ActiveScene);
-			NoErrors(printed + load);
+
+			// The unloaded game menus no longer answer a purchase.
+			Store.Billing.answerPaid = true;
+			string bought = Run(G + "TapOnRemoveAdsForRealMoney");
+			Assert.Contains("Billing: purchase of cash_2000 asked: paid", bought);
+			Assert.DoesNotContain("Sound: reward", bought);
+			NoErrors(printed + load + bought);
 		}
 
 		[Fact]

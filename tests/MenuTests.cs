@@ -99,6 +99,10 @@ namespace Tests
 		[Fact]
 		public void EachSocialLinkOpensItsPageAndPays150WithTheRewardSoundOnlyOnItsFirstPress()
 		{
+			// Back in the main menu after a race, a first press still pays once.
+			Run("tap MainmenuDirector.pressPlay", "tap NewGarageDirector.TapOnTimeRacingMission 0",
+				"tap GameMenusDirectorScript.TapOnLoadAnotherScene " + MenuScenes.MainMenu);
+			Assert.Equal(MenuScenes.MainMenu, Player.ActiveScene);
 			foreach (string network in Networks)
 			{
 				int cash = Cash;

@@ -163,15 +163,21 @@ namespace UnityEngine
 				o.keep = true;
 		}
 
+		/// <summary>Scripts that woke get OnDestroy first, as in Unity; then the object is gone.</summary>
 		internal static void Destroy(Object obj)
 		{
 			if (obj is Component c && !(obj is Transform))
 			{
+				if (c is MonoBehaviour script && script.awoken && !c.destroyed)
+					Call(script, "OnDestroy", null);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 				return;
 			}
 			var root = obj as GameObject ?? ((Component)obj).gameObject;
+			foreach (var script in Tree(root).Where(g => !g.destroyed).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray())
+				if (script.awoken)
+					Call(script, "OnDestroy", null);
 			foreach (var g in Tree(root).ToArray())
 			{
 				g.destroyed = true;
