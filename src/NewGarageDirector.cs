@@ -1093,7 +1093,7 @@ public class NewGarageDirector : MonoBehaviour {
 		if(!NewPersistentPlayerData.Instance.GetNoAds()) {
 			removeAdsButton.SetActive(true);
 		}
-		if(hintsContainer.activeSelf) {
+		if(hintsContainer.activeSelf && purchaseToConfirm >= 7 && purchaseToConfirm <= 10) {
 			hintImage2.SetActive(false);
 			if(PlayerPrefs.GetInt("HintSpeedDone") == 0) {
 				hintImage3.SetActive(true);
@@ -1187,7 +1187,7 @@ public class NewGarageDirector : MonoBehaviour {
 			if(PlayerPrefs.GetInt("GarageHintsDone") != 1) {
 				hintsContainer.SetActive(true);
 			}
-			if(PlayerPrefs.GetInt("GarageHints2Done") != 1) {
+			if(PlayerPrefs.GetInt("GarageHintsDone") == 1 && PlayerPrefs.GetInt("GarageHints2Done") != 1) {
 				hintsContainer2.SetActive(true);
 			}
 			cashContainer.SetActive(true);

@@ -141,6 +141,8 @@ public class RadarRacingGameplayDirector : MonoBehaviour {
 	//start animation for briefing
 	public void StartPresCam() {
 		isPresCam = true;
+		currentPresCamTime = 0f;
+		currentCamNum = 0;
 
 		setCamera(0);
 	}

@@ -145,6 +145,7 @@ public class TimeRacingGameplayDirector : MonoBehaviour
 	public void StartPresCam()
 	{
 		isPresCam = true;
+		currentPresCamTime = 0f;
 		
 		// Integer Random.Range excludes the upper bound, so this picks a camera from 0 to 3.
 		setCamera(UnityEngine.Random.Range(0, 4));

@@ -148,6 +148,8 @@ public class TrialRacingGameplayDirector : MonoBehaviour {
 	
 	public void StartPresCam () {
 		isPresCam = true;
+		currentPresCamTime = 0f;
+		currentCamNum = 0;
 		setCamera(0);
 	}
 	
