@@ -10,8 +10,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class GameplayDirector : MonoBehaviour {
-  private static GameplayDirector instance;
-
   public static GameplayDirector Instance {
     get;
     private set;
@@ -64,25 +62,25 @@ public class GameplayDirector : MonoBehaviour {
 
     analyticsTickTimer = analyticsTickEverySeconds;
 
-    Transform temp = null;
+    Transform spawnedCar = null;
 
     Debug.Log("DontDestroySingleton.Instance = " + DontDestroySingleton.Instance);
 
     if (DontDestroySingleton.Instance == null) {
       //if no player data is created a fancy car will appear
-      temp = Instantiate(turnOffDamage ? prioraNoDamagePrefab : prioraPrefab, spawnPoint.transform.position, Quaternion.identity) as Transform;
-      Instance.theCar = temp.gameObject;
+      spawnedCar = Instantiate(turnOffDamage ? prioraNoDamagePrefab : prioraPrefab, spawnPoint.transform.position, Quaternion.identity);
+      Instance.theCar = spawnedCar.gameObject;
     } else {
-      // An index other than 0 or 1 spawns nothing and leaves temp null, so tuning and the FPView
-      // search are skipped.
+      // An index other than 0 or 1 spawns nothing and leaves spawnedCar null, so tuning and the
+      // FPView search are skipped.
       switch (DontDestroySingleton.Instance.spawnCarIndex) {
       case 0:
-        temp = Instantiate(turnOffDamage ? shesterkaNoDamagePrefab : shesterkaPrefab, spawnPoint.transform.position, Quaternion.identity) as Transform;
-        Instance.theCar = temp.gameObject;
+        spawnedCar = Instantiate(turnOffDamage ? shesterkaNoDamagePrefab : shesterkaPrefab, spawnPoint.transform.position, Quaternion.identity);
+        Instance.theCar = spawnedCar.gameObject;
         break;
       case 1:
-        temp = Instantiate(turnOffDamage ? prioraNoDamagePrefab : prioraPrefab, spawnPoint.transform.position, Quaternion.identity) as Transform;
-        Instance.theCar = temp.gameObject;
+        spawnedCar = Instantiate(turnOffDamage ? prioraNoDamagePrefab : prioraPrefab, spawnPoint.transform.position, Quaternion.identity);
+        Instance.theCar = spawnedCar.gameObject;
         break;
       }
     }
@@ -90,12 +88,12 @@ public class GameplayDirector : MonoBehaviour {
     if (theCar != null && turnOffDamage)
       theCar.GetComponent<EVP.VehicleDamage>().enabled = false;
 
-    if (temp != null) {
+    if (spawnedCar != null) {
       // The flag is true for the priora car, including the fallback used when no
       // DontDestroySingleton exists.
-      Ta4kaTuning.Instance.TuneThisCar(temp, DontDestroySingleton.Instance == null || DontDestroySingleton.Instance.spawnCarIndex == 1);
+      Ta4kaTuning.Instance.TuneThisCar(spawnedCar, DontDestroySingleton.Instance == null || DontDestroySingleton.Instance.spawnCarIndex == 1);
 
-      FPView = Search(temp, "FPView");
+      FPView = Search(spawnedCar, "FPView");
     }
   }
 
