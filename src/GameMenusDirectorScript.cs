@@ -16,8 +16,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class GameMenusDirectorScript : MonoBehaviour {
-  private static GameMenusDirectorScript instance;
-
   /// <summary>
   /// Assigned in Awake, so other scripts reach this director only after it has awoken; if several
   /// exist, the last one to awake wins.
@@ -274,7 +272,7 @@ public class GameMenusDirectorScript : MonoBehaviour {
     AudioSourceObject.instance.PlayClickForwardSound();
 
     // A chance to show video before loading another scene.
-    if (!NewPersistentPlayerData.Instance.GetNoAds() && UnityEngine.Random.Range(0, 100) < 45) {
+    if (!NewPersistentPlayerData.Instance.GetNoAds() && UnityEngine.Random.Range(0, 100) < NewPersistentPlayerData.ADS_PROCK_CHANSE_PERCENTAGE) {
       AdToAppDemoGUI.Instance.ShowVideo();
     }
     AdToAppDemoGUI.Instance.RemoveBanner();

@@ -334,7 +334,7 @@ public class NewGarageDirector : MonoBehaviour {
 			PlayerPrefs.Save();
 		}
 		if(NewPersistentPlayerData.Instance.GetIsTimeRacingMissionOpened(missionIndex)) {
-			if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < 45) {
+			if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < NewPersistentPlayerData.ADS_PROCK_CHANSE_PERCENTAGE) {
 				AdToAppDemoGUI.Instance.ShowVideo();
 			}
 			AdToAppDemoGUI.Instance.RemoveBanner();
@@ -365,7 +365,7 @@ public class NewGarageDirector : MonoBehaviour {
 
 	public void TapOnRadarRacingMission(int missionIndex) {
 		if(NewPersistentPlayerData.Instance.GetIsRadarRacingMissionOpened(missionIndex)) {
-			if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < 45) {
+			if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < NewPersistentPlayerData.ADS_PROCK_CHANSE_PERCENTAGE) {
 				AdToAppDemoGUI.Instance.ShowVideo();
 			}
 			AdToAppDemoGUI.Instance.RemoveBanner();
@@ -396,7 +396,7 @@ public class NewGarageDirector : MonoBehaviour {
 	public void TapOnFreeRideMission(int missionIndex) {
 		switch(missionIndex) {
 		case 0:
-			if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < 45) {
+			if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < NewPersistentPlayerData.ADS_PROCK_CHANSE_PERCENTAGE) {
 				AdToAppDemoGUI.Instance.ShowVideo();
 			}
 			AdToAppDemoGUI.Instance.RemoveBanner();
@@ -407,7 +407,7 @@ public class NewGarageDirector : MonoBehaviour {
 		case 1:
 			//promzona
 			if(NewPersistentPlayerData.Instance.GetIsFreeRidePromzonaMissionOpened()) {
-				if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < 45) {
+				if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < NewPersistentPlayerData.ADS_PROCK_CHANSE_PERCENTAGE) {
 					AdToAppDemoGUI.Instance.ShowVideo();
 				}
 				AdToAppDemoGUI.Instance.RemoveBanner();
@@ -417,14 +417,14 @@ public class NewGarageDirector : MonoBehaviour {
 			} else {
 				freeRideMissionPickMissionsContainer.SetActive(false);
 				freeRideMissionUnlockConfirmContainer.SetActive(true);
-				freeRideMissionUnlockPriceText.text = 2990.ToString();
+				freeRideMissionUnlockPriceText.text = NewPersistentPlayerData.FREE_RIDE_PROMZONA_OPEN_PRICE.ToString();
 				freeRideMissionIndex = 0;
 			}
 			break;
 		case 2:
 			//skatepark
 			if(NewPersistentPlayerData.Instance.GetIsFreeRideSkateparkMissionOpened()) {
-				if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < 45) {
+				if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < NewPersistentPlayerData.ADS_PROCK_CHANSE_PERCENTAGE) {
 					AdToAppDemoGUI.Instance.ShowVideo();
 				}
 				AdToAppDemoGUI.Instance.RemoveBanner();
@@ -434,7 +434,7 @@ public class NewGarageDirector : MonoBehaviour {
 			} else {
 				freeRideMissionPickMissionsContainer.SetActive(false);
 				freeRideMissionUnlockConfirmContainer.SetActive(true);
-				freeRideMissionUnlockPriceText.text = 1990.ToString();
+				freeRideMissionUnlockPriceText.text = NewPersistentPlayerData.FREE_RIDE_SKATEPARK_OPEN_PRICE.ToString();
 				freeRideMissionIndex = 1;
 			}
 			break;
@@ -488,7 +488,7 @@ public class NewGarageDirector : MonoBehaviour {
 
 	public void TapOnTrialRacingMission(int missionIndex) {
 		if(NewPersistentPlayerData.Instance.GetIsTrialRacingMissionOpened(missionIndex)) {
-			if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < 45) {
+			if(!NewPersistentPlayerData.Instance.GetNoAds() && Random.Range(0, 100) < NewPersistentPlayerData.ADS_PROCK_CHANSE_PERCENTAGE) {
 				AdToAppDemoGUI.Instance.ShowVideo();
 			}
 			AdToAppDemoGUI.Instance.RemoveBanner();
@@ -530,7 +530,7 @@ public class NewGarageDirector : MonoBehaviour {
 			if(!NewPersistentPlayerData.Instance.GetNoAds()) {
 				removeAdsButton.SetActive(false);
 			}
-			carStatsUpgradePriceText.text = 300.ToString();
+			carStatsUpgradePriceText.text = NewPersistentPlayerData.GLASS_COLOR_PRICE.ToString();
 		}
 	}
 	public void TapOnCarWheelsColor(int colorNum) {
@@ -547,7 +547,7 @@ public class NewGarageDirector : MonoBehaviour {
 			if(!NewPersistentPlayerData.Instance.GetNoAds()) {
 				removeAdsButton.SetActive(false);
 			}
-			carStatsUpgradePriceText.text = 450.ToString();
+			carStatsUpgradePriceText.text = NewPersistentPlayerData.WHEELS_COLOR_PRICE.ToString();
 		}
 	}
 	public void TapOnCarBodyColor(int colorNum) {
@@ -564,7 +564,7 @@ public class NewGarageDirector : MonoBehaviour {
 			if(!NewPersistentPlayerData.Instance.GetNoAds()) {
 				removeAdsButton.SetActive(false);
 			}
-			carStatsUpgradePriceText.text = 1200.ToString();
+			carStatsUpgradePriceText.text = NewPersistentPlayerData.BODY_COLOR_PRICE.ToString();
 		}
 	}
 	public void TapOnCarBackHeadlampsColor(int colorNum) {
@@ -581,7 +581,7 @@ public class NewGarageDirector : MonoBehaviour {
 			if(!NewPersistentPlayerData.Instance.GetNoAds()) {
 				removeAdsButton.SetActive(false);
 			}
-			carStatsUpgradePriceText.text = 250.ToString();
+			carStatsUpgradePriceText.text = NewPersistentPlayerData.BACK_HEADLAMPS_COLOR_PRICE.ToString();
 		}
 	}
 	public void TapOnCarFrontHeadlampsColor(int colorNum) {
@@ -598,7 +598,7 @@ public class NewGarageDirector : MonoBehaviour {
 			if(!NewPersistentPlayerData.Instance.GetNoAds()) {
 				removeAdsButton.SetActive(false);
 			}
-			carStatsUpgradePriceText.text = 300.ToString();
+			carStatsUpgradePriceText.text = NewPersistentPlayerData.FRONT_HEADLAMPS_COLOR_PRICE.ToString();
 		}
 	}
 	public void TapOnCarFrontDamp(int dampNum) {
@@ -615,7 +615,7 @@ public class NewGarageDirector : MonoBehaviour {
 			if(!NewPersistentPlayerData.Instance.GetNoAds()) {
 				removeAdsButton.SetActive(false);
 			}
-			carStatsUpgradePriceText.text = 1800.ToString();
+			carStatsUpgradePriceText.text = NewPersistentPlayerData.FRONT_DAMP_PRICE.ToString();
 		}
 	}
 	public void TapOnCarBackDamp(int dampNum) {
@@ -632,7 +632,7 @@ public class NewGarageDirector : MonoBehaviour {
 			if(!NewPersistentPlayerData.Instance.GetNoAds()) {
 				removeAdsButton.SetActive(false);
 			}
-			carStatsUpgradePriceText.text = 1800.ToString();
+			carStatsUpgradePriceText.text = NewPersistentPlayerData.BACK_DAMP_PRICE.ToString();
 		}
 	}
 	public void TapOnCarSpeedPlus() {
@@ -722,7 +722,7 @@ public class NewGarageDirector : MonoBehaviour {
 			if(!NewPersistentPlayerData.Instance.GetNoAds()) {
 				removeAdsButton.SetActive(false);
 			}
-			carStatsUpgradePriceText.text = 1500.ToString();
+			carStatsUpgradePriceText.text = NewPersistentPlayerData.WHEEL_PRICE.ToString();
 		}
 	}
 	public void TapOnOpenUpgradeCarButton() {
