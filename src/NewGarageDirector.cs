@@ -939,10 +939,8 @@ public class NewGarageDirector : MonoBehaviour {
 			bool purchageOk7 = NewPersistentPlayerData.Instance.BuyCarSpeedUpgrade(currentPickedCar);
 			if(purchageOk7) {
 				RefreshCash();
-				float k7 = ((float) NewPersistentPlayerData.Instance.GetCarSpeed(currentPickedCar)) / 100;
-				float v7 = ((float)carStatsIndicatorOriginalSize.x) * k7;
-				int r7 = (int) v7;
-				carStatSpeedIndicatorRect.rectTransform.sizeDelta = new Vector2(r7, carStatSpeedIndicatorRect.rectTransform.rect.height);
+				int indicatorWidth7 = (int)(carStatsIndicatorOriginalSize.x * (NewPersistentPlayerData.Instance.GetCarSpeed(currentPickedCar) / 100f));
+				carStatSpeedIndicatorRect.rectTransform.sizeDelta = new Vector2(indicatorWidth7, carStatSpeedIndicatorRect.rectTransform.rect.height);
 
 				if(NewPersistentPlayerData.Instance.GetCarSpeed(currentPickedCar) == 100) {
 					carUpgradeSpeedPlusButton.SetActive(false);
@@ -974,10 +972,8 @@ public class NewGarageDirector : MonoBehaviour {
 			bool purchageOk8 = NewPersistentPlayerData.Instance.BuyCarAccelUpgrade(currentPickedCar);
 			if(purchageOk8) {
 				RefreshCash();
-				float k8 = ((float) NewPersistentPlayerData.Instance.GetCarAccel(currentPickedCar)) / 100;
-				float v8 = ((float)carStatsIndicatorOriginalSize.x) * k8;
-				int r8 = (int) v8;
-				carStatAccelIndicatorRect.rectTransform.sizeDelta = new Vector2(r8, carStatAccelIndicatorRect.rectTransform.rect.height);
+				int indicatorWidth8 = (int)(carStatsIndicatorOriginalSize.x * (NewPersistentPlayerData.Instance.GetCarAccel(currentPickedCar) / 100f));
+				carStatAccelIndicatorRect.rectTransform.sizeDelta = new Vector2(indicatorWidth8, carStatAccelIndicatorRect.rectTransform.rect.height);
 
 				if(NewPersistentPlayerData.Instance.GetCarAccel(currentPickedCar) == 100) {
 					carUpgradeAccelPlusButton.SetActive(false);
@@ -1009,10 +1005,8 @@ public class NewGarageDirector : MonoBehaviour {
 			bool purchageOk9 = NewPersistentPlayerData.Instance.BuyCarBreakUpgrade(currentPickedCar);
 			if(purchageOk9) {
 				RefreshCash();
-				float k9 = ((float) NewPersistentPlayerData.Instance.GetCarBreak(currentPickedCar)) / 100;
-				float v9 = ((float)carStatsIndicatorOriginalSize.x) * k9;
-				int r9 = (int) v9;
-				carStatBreakIndicatorRect.rectTransform.sizeDelta = new Vector2(r9, carStatBreakIndicatorRect.rectTransform.rect.height);
+				int indicatorWidth9 = (int)(carStatsIndicatorOriginalSize.x * (NewPersistentPlayerData.Instance.GetCarBreak(currentPickedCar) / 100f));
+				carStatBreakIndicatorRect.rectTransform.sizeDelta = new Vector2(indicatorWidth9, carStatBreakIndicatorRect.rectTransform.rect.height);
 
 				if(NewPersistentPlayerData.Instance.GetCarBreak(currentPickedCar) == 100) {
 					carUpgradeBreakPlusButton.SetActive(false);
@@ -1061,10 +1055,8 @@ public class NewGarageDirector : MonoBehaviour {
 			bool purchageOk10 = NewPersistentPlayerData.Instance.BuyCarTractionUpgrade(currentPickedCar);
 			if(purchageOk10) {
 				RefreshCash();
-				float k10 = ((float) NewPersistentPlayerData.Instance.GetCarTraction(currentPickedCar)) / 100;
-				float v10 = ((float)carStatsIndicatorOriginalSize.x) * k10;
-				int r10 = (int) v10;
-				carStatTractionIndicatorRect.rectTransform.sizeDelta = new Vector2(r10, carStatTractionIndicatorRect.rectTransform.rect.height);
+				int indicatorWidth10 = (int)(carStatsIndicatorOriginalSize.x * (NewPersistentPlayerData.Instance.GetCarTraction(currentPickedCar) / 100f));
+				carStatTractionIndicatorRect.rectTransform.sizeDelta = new Vector2(indicatorWidth10, carStatTractionIndicatorRect.rectTransform.rect.height);
 
 				if(NewPersistentPlayerData.Instance.GetCarTraction(currentPickedCar) == 100) {
 					carUpgradeTractionPlusButton.SetActive(false);
@@ -1249,8 +1241,8 @@ public class NewGarageDirector : MonoBehaviour {
 	}
 	void initCarStats() {
 
-		int k = (int)((float)(carStatsIndicatorOriginalSize.x) * ((float)NewPersistentPlayerData.Instance.GetCarSpeed(currentPickedCar) / 100f));
-		carStatSpeedIndicatorRect.rectTransform.sizeDelta = new Vector2(k, carStatSpeedIndicatorRect.rectTransform.rect.height);
+		int indicatorWidth = (int)(carStatsIndicatorOriginalSize.x * (NewPersistentPlayerData.Instance.GetCarSpeed(currentPickedCar) / 100f));
+		carStatSpeedIndicatorRect.rectTransform.sizeDelta = new Vector2(indicatorWidth, carStatSpeedIndicatorRect.rectTransform.rect.height);
 
 		if(NewPersistentPlayerData.Instance.GetCarSpeed(currentPickedCar) == 100) {
 			carUpgradeSpeedPlusButton.SetActive(false);
@@ -1258,8 +1250,8 @@ public class NewGarageDirector : MonoBehaviour {
 			carUpgradeSpeedPlusButton.SetActive(true);
 		}
 
-		k = (int)((float)(carStatsIndicatorOriginalSize.x) * ((float)NewPersistentPlayerData.Instance.GetCarAccel(currentPickedCar) / 100f));
-		carStatAccelIndicatorRect.rectTransform.sizeDelta = new Vector2(k, carStatAccelIndicatorRect.rectTransform.rect.height);
+		indicatorWidth = (int)(carStatsIndicatorOriginalSize.x * (NewPersistentPlayerData.Instance.GetCarAccel(currentPickedCar) / 100f));
+		carStatAccelIndicatorRect.rectTransform.sizeDelta = new Vector2(indicatorWidth, carStatAccelIndicatorRect.rectTransform.rect.height);
 
 		if(NewPersistentPlayerData.Instance.GetCarAccel(currentPickedCar) == 100) {
 			carUpgradeAccelPlusButton.SetActive(false);
@@ -1267,8 +1259,8 @@ public class NewGarageDirector : MonoBehaviour {
 			carUpgradeAccelPlusButton.SetActive(true);
 		}
 
-		k = (int)((float)(carStatsIndicatorOriginalSize.x) * ((float)NewPersistentPlayerData.Instance.GetCarBreak (currentPickedCar) / 100f));
-		carStatBreakIndicatorRect.rectTransform.sizeDelta = new Vector2(k, carStatBreakIndicatorRect.rectTransform.rect.height);
+		indicatorWidth = (int)(carStatsIndicatorOriginalSize.x * (NewPersistentPlayerData.Instance.GetCarBreak (currentPickedCar) / 100f));
+		carStatBreakIndicatorRect.rectTransform.sizeDelta = new Vector2(indicatorWidth, carStatBreakIndicatorRect.rectTransform.rect.height);
 
 		if(NewPersistentPlayerData.Instance.GetCarBreak(currentPickedCar) == 100) {
 			carUpgradeBreakPlusButton.SetActive(false);
@@ -1276,8 +1268,8 @@ public class NewGarageDirector : MonoBehaviour {
 			carUpgradeBreakPlusButton.SetActive(true);
 		}
 
-		k = (int)((float)(carStatsIndicatorOriginalSize.x) * ((float)NewPersistentPlayerData.Instance.GetCarTraction(currentPickedCar) / 100f));
-		carStatTractionIndicatorRect.rectTransform.sizeDelta = new Vector2(k, carStatTractionIndicatorRect.rectTransform.rect.height);
+		indicatorWidth = (int)(carStatsIndicatorOriginalSize.x * (NewPersistentPlayerData.Instance.GetCarTraction(currentPickedCar) / 100f));
+		carStatTractionIndicatorRect.rectTransform.sizeDelta = new Vector2(indicatorWidth, carStatTractionIndicatorRect.rectTransform.rect.height);
 
 		if(NewPersistentPlayerData.Instance.GetCarTraction(currentPickedCar) == 100) {
 			carUpgradeTractionPlusButton.SetActive(false);
