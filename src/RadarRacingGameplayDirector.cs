@@ -204,12 +204,12 @@ public class RadarRacingGameplayDirector : MonoBehaviour {
 
 	void FinishMission() {
 		//increasing trys
-		int tempKey = PlayerPrefs.GetInt("radarRacingTrys" + thisMissionNum);
-		PlayerPrefs.SetInt("radarRacingTrys" + thisMissionNum, ++tempKey);
+		int trys = PlayerPrefs.GetInt("radarRacingTrys" + thisMissionNum);
+		PlayerPrefs.SetInt("radarRacingTrys" + thisMissionNum, ++trys);
 
 		//get the best result
-		int tempKey2 = PlayerPrefs.GetInt ("radarRacingBestResult" + thisMissionNum);
-		if ((tempKey2 == 0) || (tempKey2 < speedsTotalScore)) {
+		int bestResult = PlayerPrefs.GetInt ("radarRacingBestResult" + thisMissionNum);
+		if ((bestResult == 0) || (bestResult < speedsTotalScore)) {
 			//if this speed > the best result
 			PlayerPrefs.SetInt("radarRacingBestResult" + thisMissionNum, speedsTotalScore);
 
@@ -217,7 +217,7 @@ public class RadarRacingGameplayDirector : MonoBehaviour {
 			missionCompleteTotalSpeedText.text = speedsTotalScore + " км/ч";
 		} else {
 			//if not - show is as it is
-			missionCompleteTotalSpeedText.text = speedsTotalScore + " км/ч (Лучший результат: " + tempKey2 + " км/ч)";
+			missionCompleteTotalSpeedText.text = speedsTotalScore + " км/ч (Лучший результат: " + bestResult + " км/ч)";
 		}
 
 		//reveal corresponding mission
@@ -235,8 +235,8 @@ public class RadarRacingGameplayDirector : MonoBehaviour {
 
 		//set the texts
 		missionCompleteFinishMissionCashText.text = "+" + howManyCashForMissionComplete;
-		int tempKey3 = speedsTotalScore - minimumTotalSpeedToWin;
-		missionCompleteTotalSpeedCashText.text = "+" + tempKey3;
+		int totalSpeedCash = speedsTotalScore - minimumTotalSpeedToWin;
+		missionCompleteTotalSpeedCashText.text = "+" + totalSpeedCash;
 		missionCompleteNoRespawnCashText.text = "+" + howManyCashForNoRespawn;
 
 		controlsContainer.SetActive(false);
@@ -252,7 +252,7 @@ public class RadarRacingGameplayDirector : MonoBehaviour {
 		DriveControllerScript.instance.Throttle = false;
 
 		//giving cash
-		NewPersistentPlayerData.Instance.RewardPlayerWithCash(howManyCashForMissionComplete + tempKey3 + howManyCashForNoRespawn);
+		NewPersistentPlayerData.Instance.RewardPlayerWithCash(howManyCashForMissionComplete + totalSpeedCash + howManyCashForNoRespawn);
 
 		AnalyticsDirector.Instance.DoneRadarRacing(thisMissionNum);
 	}
@@ -283,8 +283,8 @@ public class RadarRacingGameplayDirector : MonoBehaviour {
 		NewPersistentPlayerData.Instance.RewardPlayerWithCash(howManyCashForTry);
 
 		//increasing trys
-		int tempKey = PlayerPrefs.GetInt ("radarRacingTrys" + thisMissionNum);
-		PlayerPrefs.SetInt("radarRacingTrys" + thisMissionNum, ++tempKey);
+		int trys = PlayerPrefs.GetInt ("radarRacingTrys" + thisMissionNum);
+		PlayerPrefs.SetInt("radarRacingTrys" + thisMissionNum, ++trys);
 		PlayerPrefs.Save();
 
 		AnalyticsDirector.Instance.LoseRadarRacing(thisMissionNum);
@@ -307,9 +307,9 @@ public class RadarRacingGameplayDirector : MonoBehaviour {
 		//showing up trys count in the briefing panel
 		briefingTrysText.text = "Количество попыток: " + PlayerPrefs.GetInt ("radarRacingTrys" + thisMissionNum);
 		//showing up the best result
-		int tempkey = PlayerPrefs.GetInt ("radarRacingBestResult" + thisMissionNum);
-		if (tempkey > 0) {
-			briefingBestResultText.text = "Лучший результат: " + tempkey + " км/ч";
+		int bestResult = PlayerPrefs.GetInt ("radarRacingBestResult" + thisMissionNum);
+		if (bestResult > 0) {
+			briefingBestResultText.text = "Лучший результат: " + bestResult + " км/ч";
 		}
 
 		//showing up in the main quest panel

@@ -526,15 +526,15 @@ public class TimeRacingGameplayDirector : MonoBehaviour
 		{
 			currentPresCamTime = 0f;
 
-			int temp = currentCamNum;
+			int nextCamNum = currentCamNum;
 			// Rerolls until the camera differs from the current one. With four choices, each roll
 			// has a 3 in 4 chance of ending the loop.
-			while (temp == currentCamNum)
+			while (nextCamNum == currentCamNum)
 			{
-				temp = UnityEngine.Random.Range(0, 4);
+				nextCamNum = UnityEngine.Random.Range(0, 4);
 			}
 			
-			setCamera(temp);
+			setCamera(nextCamNum);
 		}
 	}
 

@@ -89,7 +89,7 @@ public class TrialRacingGameplayDirector : MonoBehaviour {
 	/// Cash paid by FinishMission, kept so that DropFewSecondsTriggered can pay only the
 	/// difference.
 	/// </summary>
-	private int ololoTemp1;
+	private int paidMissionCash;
 
 	public GameObject crossPromotionButton;
 
@@ -183,10 +183,10 @@ public class TrialRacingGameplayDirector : MonoBehaviour {
 
 		// Seconds the ad can cut: one per ten seconds of race, and at least one. For 75,042 ms
 		// this gives 7; anything under 10,000 ms gives 1.
-		int ololo = (int) (raceTimer / 10000f);
-		if(ololo == 0)
-			ololo = 1;
-		dropFewSecondsButtonText.text = Localization.INSTANCE.GetTranslation84("Скинуть\n" + ololo + " секунд!", ololo);
+		int secondsToDrop = (int) (raceTimer / 10000f);
+		if(secondsToDrop == 0)
+			secondsToDrop = 1;
+		dropFewSecondsButtonText.text = Localization.INSTANCE.GetTranslation84("Скинуть\n" + secondsToDrop + " секунд!", secondsToDrop);
 
 		int cashForTimer;
 		int bestResult = PlayerPrefs.GetInt("trialRacingBestResult" + thisMissionNum);
@@ -235,8 +235,8 @@ public class TrialRacingGameplayDirector : MonoBehaviour {
 		DriveControllerScript.instance.Throttle = false; 
 		
 		// Example with the default amounts: no best and no respawn gives 100 + 0 + 250 = 350.
-		ololoTemp1 = howManyCashForMissionComplete + cashForTimer + howManyCashForNoRespawn;
-		NewPersistentPlayerData.Instance.RewardPlayerWithCash(ololoTemp1);
+		paidMissionCash = howManyCashForMissionComplete + cashForTimer + howManyCashForNoRespawn;
+		NewPersistentPlayerData.Instance.RewardPlayerWithCash(paidMissionCash);
 	
 		AnalyticsDirector.Instance.DoneTrialRacing(thisMissionNum);	
 	}
@@ -258,13 +258,13 @@ public class TrialRacingGameplayDirector : MonoBehaviour {
 
 		crossPromotionButton.SetActive(true);
 
-		int ololo = (int) (raceTimer / 10000f);
-		if(ololo == 0)
-			ololo = 1;
+		int secondsToDrop = (int) (raceTimer / 10000f);
+		if(secondsToDrop == 0)
+			secondsToDrop = 1;
 
 		// Uses the same divisor as FinishMission, so the cut matches the number on the button:
 		// 75,042 ms becomes 68,042 ms.
-		raceTimer -= ololo * 1000;
+		raceTimer -= secondsToDrop * 1000;
 
 		raceTimerString = ConvertMillisecondsToNiceString(raceTimer);
 
@@ -293,7 +293,7 @@ public class TrialRacingGameplayDirector : MonoBehaviour {
 
 		// Pays only what the new total adds. With 350 already paid and a new best now, 100 + 1000
 		// + 250 - 350 = 1000; with no new best, it pays 0.
-		NewPersistentPlayerData.Instance.RewardPlayerWithCash(howManyCashForMissionComplete + cashForTimer + howManyCashForNoRespawn - ololoTemp1);
+		NewPersistentPlayerData.Instance.RewardPlayerWithCash(howManyCashForMissionComplete + cashForTimer + howManyCashForNoRespawn - paidMissionCash);
 	}
 
 	public void RespawnCar () {
