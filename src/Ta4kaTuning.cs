@@ -76,22 +76,22 @@ public class Ta4kaTuning : MonoBehaviour
 			rightBackWheel_Meshes.gameObject.SetActive (false);
 		}
 
-		int colorNumber = 0;
+		int wheelNumber = 0;
 		if (isPriora)
 		{
-			colorNumber = PlayerPrefs.GetInt("pickedWheelPriora");
+			wheelNumber = PlayerPrefs.GetInt("pickedWheelPriora");
 		}
 		else
 		{
-			colorNumber = PlayerPrefs.GetInt("pickedWheel");
+			wheelNumber = PlayerPrefs.GetInt("pickedWheel");
 		}
 
 		// The stored index is zero-based while the child names start at 1, so a saved index of 2
 		// shows Rim3. The index is expected in 0 to 4, matching the five rims hidden above.
-		leftFrontWheel_Meshes = Search (leftFrontWheel, "Rim" + (colorNumber + 1));
-		leftBackWheel_Meshes = Search (leftBackWheel, "Rim" + (colorNumber + 1));
-		rightFrontWheel_Meshes = Search (rightFrontWheel, "Rim" + (colorNumber + 1));
-		rightBackWheel_Meshes = Search (rightBackWheel, "Rim" + (colorNumber + 1));
+		leftFrontWheel_Meshes = Search (leftFrontWheel, "Rim" + (wheelNumber + 1));
+		leftBackWheel_Meshes = Search (leftBackWheel, "Rim" + (wheelNumber + 1));
+		rightFrontWheel_Meshes = Search (rightFrontWheel, "Rim" + (wheelNumber + 1));
+		rightBackWheel_Meshes = Search (rightBackWheel, "Rim" + (wheelNumber + 1));
 
 		leftFrontWheel_Meshes.gameObject.SetActive (true);
 		leftBackWheel_Meshes.gameObject.SetActive (true);
@@ -109,21 +109,21 @@ public class Ta4kaTuning : MonoBehaviour
 		WheelCollider leftFrontCollider = leftFrontWheel.GetComponent<WheelCollider> ();
 		WheelCollider rightFrontCollider = rightFrontWheel.GetComponent<WheelCollider> ();
 
-		int colorNumber = 0;
+		int dampNumber = 0;
 		if (isPriora)
 		{
-			colorNumber = PlayerPrefs.GetInt ("pickedFrontDampPriora");
+			dampNumber = PlayerPrefs.GetInt ("pickedFrontDampPriora");
 		}
 		else
 		{
-			colorNumber = PlayerPrefs.GetInt ("pickedFrontDamp");
+			dampNumber = PlayerPrefs.GetInt ("pickedFrontDamp");
 		}
 
 		float suspensionDistance = 0f;
 
 		// A higher index gives less suspension travel. Index 0 gives 0.18, each step up to index 3
 		// removes 0.045, and index 4 gives 0.01. An index outside 0 to 4 leaves the distance at 0.
-		switch (colorNumber)
+		switch (dampNumber)
 		{
 		case 0:
 			suspensionDistance = 0.18f;
@@ -163,19 +163,19 @@ public class Ta4kaTuning : MonoBehaviour
 		WheelCollider leftBackCollider = leftBackWheel.GetComponent<WheelCollider> ();
 		WheelCollider rightBackCollider = rightBackWheel.GetComponent<WheelCollider> ();
 		
-		int colorNumber = 0;
+		int dampNumber = 0;
 		if (isPriora)
 		{
-			colorNumber = PlayerPrefs.GetInt ("pickedBackDampPriora");
+			dampNumber = PlayerPrefs.GetInt ("pickedBackDampPriora");
 		}
 		else
 		{
-			colorNumber = PlayerPrefs.GetInt ("pickedBackDamp");
+			dampNumber = PlayerPrefs.GetInt ("pickedBackDamp");
 		}
 
 		float suspensionDistance = 0f;
 		
-		switch (colorNumber)
+		switch (dampNumber)
 		{
 		case 0:
 			suspensionDistance = 0.18f;
@@ -332,11 +332,11 @@ public class Ta4kaTuning : MonoBehaviour
 	public void TuneBodyColor(Transform theCar, bool isPriora)
 	{
 		// isPriora picks both the mesh object to search for and the material name to match below.
-		Transform niva = Search(theCar,  isPriora ? "Lada_2170_Priora" : "minibus");
+		Transform body = Search(theCar,  isPriora ? "Lada_2170_Priora" : "minibus");
 		
-		MeshRenderer nivaMeshRender = niva.GetComponent<MeshRenderer>();
+		MeshRenderer bodyMeshRender = body.GetComponent<MeshRenderer>();
 
-		foreach (var theMat in nivaMeshRender.materials)
+		foreach (var theMat in bodyMeshRender.materials)
 		{
 			if (theMat.name == (isPriora ? "glossy" : "minibus1") + " (Instance)")
 			{
