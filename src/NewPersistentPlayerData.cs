@@ -429,8 +429,6 @@ public class NewPersistentPlayerData : MonoBehaviour
 	// Glass colors
 	public bool GetIsGlassColorOpened(int colorIndex)
 	{
-		bool isOpened = false;
-		
 		switch (colorIndex) {
 			case 0:
 				return isGlassWhiteColorOpened;
@@ -452,7 +450,7 @@ public class NewPersistentPlayerData : MonoBehaviour
 				return isGlassOrangeColorOpened;
 		}
 		
-		return isOpened;
+		return false;
 	}
 	
 	public bool BuyGlassColor(int colorIndex)
@@ -528,8 +526,6 @@ public class NewPersistentPlayerData : MonoBehaviour
 	// Wheels colors
 	public bool GetIsWheelsColorOpened(int colorIndex, bool isPriora)
 	{
-		bool isOpened = false;
-		
 		switch (colorIndex) {
 			case 0:
 				return isPriora ? isWheelsWhiteColorPrioraOpened : isWheelsWhiteColorOpened;
@@ -551,7 +547,7 @@ public class NewPersistentPlayerData : MonoBehaviour
 				return isPriora ? isWheelsOrangeColorPrioraOpened : isWheelsOrangeColorOpened;
 		}
 		
-		return isOpened;
+		return false;
 	}
 	
 	public bool BuyWheelsColor(int colorIndex, bool isPriora)
@@ -678,8 +674,6 @@ public class NewPersistentPlayerData : MonoBehaviour
 	// Body colors
 	public bool GetIsBodyColorOpened(int colorIndex, bool isPriora)
 	{
-		bool isOpened = false;
-		
 		switch (colorIndex) {
 			case 0:
 				return isPriora ? isBodyWhiteColorPrioraOpened : isBodyWhiteColorOpened;
@@ -701,7 +695,7 @@ public class NewPersistentPlayerData : MonoBehaviour
 				return isPriora ? isBodyOrangeColorPrioraOpened : isBodyOrangeColorOpened;
 		}
 		
-		return isOpened;
+		return false;
 	}
 	
 	public bool BuyBodyColor(int colorIndex, bool isPriora)
@@ -828,8 +822,6 @@ public class NewPersistentPlayerData : MonoBehaviour
 	// Back Headlamps colors
 	public bool GetIsBackHeadlampsColorOpened(int colorIndex)
 	{
-		bool isOpened = false;
-		
 		switch (colorIndex) {
 			case 0:
 				return isBackHeadlampsWhiteColorOpened;
@@ -851,7 +843,7 @@ public class NewPersistentPlayerData : MonoBehaviour
 				return isBackHeadlampsOrangeColorOpened;
 		}
 		
-		return isOpened;
+		return false;
 	}
 	
 	public bool BuyBackHeadlampsColor(int colorIndex)
@@ -927,8 +919,6 @@ public class NewPersistentPlayerData : MonoBehaviour
 	// Front Headlamps colors
 	public bool GetIsFrontHeadlampsColorOpened(int colorIndex)
 	{
-		bool isOpened = false;
-		
 		switch (colorIndex) {
 			case 0:
 				return isFrontHeadlampsWhiteColorOpened;
@@ -950,7 +940,7 @@ public class NewPersistentPlayerData : MonoBehaviour
 				return isFrontHeadlampsOrangeColorOpened;
 		}
 		
-		return isOpened;
+		return false;
 	}
 	
 	public bool BuyFrontHeadlampsColor(int colorIndex)
@@ -1026,8 +1016,6 @@ public class NewPersistentPlayerData : MonoBehaviour
 	// Damps
 	public bool GetIsFrontDampOpened(int dampIndex, bool isPriora)
 	{
-		bool isOpened = false;
-		
 		switch (dampIndex) {
 			case 0:
 				return isPriora ? is100FrontDampPrioraOpened : is100FrontDampOpened;
@@ -1041,7 +1029,7 @@ public class NewPersistentPlayerData : MonoBehaviour
 				return isPriora ? is0FrontDampPrioraOpened : is0FrontDampOpened;
 		}
 		
-		return isOpened;
+		return false;
 	}
 	
 	public bool BuyFrontDamp(int dampIndex, bool isPriora)
@@ -1137,8 +1125,6 @@ public class NewPersistentPlayerData : MonoBehaviour
 	// Rear Dampers
 	public bool GetIsBackDampOpened(int dampIndex, bool isPriora)
 	{
-		bool isOpened = false;
-		
 		switch (dampIndex) {
 			case 0:
 				return isPriora ? is100BackDampPrioraOpened : is100BackDampOpened;
@@ -1152,7 +1138,7 @@ public class NewPersistentPlayerData : MonoBehaviour
 				return isPriora ? is0BackDampPrioraOpened : is0BackDampOpened;
 		}
 		
-		return isOpened;
+		return false;
 	}
 	
 	public bool BuyBackDamp(int dampIndex, bool isPriora)
@@ -1250,8 +1236,6 @@ public class NewPersistentPlayerData : MonoBehaviour
 	// Wheels
 	public bool GetIsWheelsOpened(int wheelsIndex, bool isPriora)
 	{
-		bool isOpened = false;
-		
 		switch (wheelsIndex) {
 			case 0:
 				return isPriora ? isWheel1PrioraOpened : isWheel1Opened;
@@ -1265,7 +1249,7 @@ public class NewPersistentPlayerData : MonoBehaviour
 				return isPriora ? isWheel5PrioraOpened : isWheel5Opened;
 		}
 		
-		return isOpened;
+		return false;
 	}
 	
 	public bool BuyWheels(int wheelsIndex, bool isPriora)
