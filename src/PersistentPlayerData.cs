@@ -284,7 +284,7 @@ public class PersistentPlayerData : MonoBehaviour {
 				}
 			case 6: {
 					if (!isDarkBlueColorOpened) {
-						playerCash -= PersistentPricesData.COLOR_PRICE;;
+						playerCash -= PersistentPricesData.COLOR_PRICE;
 						isDarkBlueColorOpened = true;
 						PlayerPrefs.SetInt("playerCash", playerCash);
 						PlayerPrefs.SetInt("isDarkBlueColorOpened", 1);
@@ -382,7 +382,7 @@ public class PersistentPlayerData : MonoBehaviour {
 		playerCash += howMuchCash;
 		PlayerPrefs.SetInt("playerCash", playerCash);
 
-		if (howMuchCash >= 20000) {
+		if (howMuchCash >= PersistentPricesData.SECOND_SHOP_ITEM_CASH) {
 			PlayerPrefs.SetInt("noAds", 1);
 		}
 
