@@ -52,8 +52,8 @@ namespace PrimitivesPro.Primitives
                 {
                     int index = (v*(segments+1)) + u;
 
-                    float u2 = (float)(u) * 2.0f * Mathf.PI / (float)(segments);
-                    float v2 = -Mathf.PI/2.0f + (Mathf.PI) * v / ((float)(segments)/2.0f);
+                    float u2 = u * 2.0f * Mathf.PI / segments;
+                    float v2 = -Mathf.PI/2.0f + Mathf.PI * v / (segments/2.0f);
 
                     vertices[index].x = RPower(Mathf.Cos(v2), n1) * RPower(Mathf.Cos(u2), n2) * width;
                     vertices[index].z = RPower(Mathf.Cos(v2), n1) * RPower(Mathf.Sin(u2), n2) * length;

@@ -82,7 +82,7 @@ namespace PrimitivesPro.Primitives
 
 					    vertices [vi] = _currentPointOfTorus + _vectCone;
 					    normals  [vi] = _vectCone.normalized;
-					    uv       [vi] = new Vector2((float)(i-1) / (float)torusSegments, (float)j / (float)coneSegments);
+					    uv       [vi] = new Vector2((float)(i-1) / torusSegments, (float)j / coneSegments);
 
                         if (vertices[vi].y < minY) minY = vertices[vi].y;
                         if (vertices[vi].y > maxY) maxY = vertices[vi].y;

@@ -102,7 +102,7 @@ namespace PrimitivesPro.Primitives
                         vertices[vi] = currentPointOfTorus + vectCone + pivotPoint;
                         normals [vi] = vectCone.normalized;
 
-                        uv[vi] = new Vector2(1f - ((float)(i-1) / (float)torusSegments), (float)j / (float)coneSegments);  
+                        uv[vi] = new Vector2(1f - ((float)(i-1) / torusSegments), (float)j / coneSegments);  
                         vi++;
 
                         if (m < torusSegments)
