@@ -1,4 +1,4 @@
-// Jobs 19-29: the gameplay scenes reached from the main menu through the garage as a player does:
+// The gameplay scenes reached from the main menu through the garage as a player does:
 // the spawned car, the game menus, the speedometer, the ad notifier, the time, trial and radar races
 // with their rules, the race labels, and the moving cameras, pointers and pulsing button.
 using System;

@@ -1,4 +1,4 @@
-// Jobs 6-14: the garage opens from the saved progress; cars, looks, stats, missions, free rides, the
+// The garage opens from the saved progress; cars, looks, stats, missions, free rides, the
 // shop, the prize box, menus and cameras work through its buttons. Then the rules they rest on:
 // prices and the prize box when cash is short, unlock keys, the prize bands, the video chance and
 // Ta4kaTuning's index tables.
@@ -62,7 +62,6 @@ namespace Tests
 			return Tap("MainmenuDirector.pressPlay");
 		}
 
-		// Job 6
 		[Fact]
 		public void FirstOpeningGives200CashAndShowsTheStartingStateHintsAndBanner()
 		{
@@ -81,7 +80,6 @@ namespace Tests
 			Assert.Contains("Appodeal: show Banner_Bottom", output.Substring(output.IndexOf("Appodeal: hide banner")));
 		}
 
-		// Job 6
 		[Fact]
 		public void ReopenedGarageShowsSavedCashLocksChecksStatsTunedCarAndHintsWithoutBannerWhenAdsRemoved()
 		{
@@ -112,7 +110,6 @@ namespace Tests
 			Assert.DoesNotContain("show Banner", output);
 		}
 
-		// Job 7
 		[Fact]
 		public void PickingCarsSwitchesCarAndSpawnIndexAndTheLockedPrioraIsBought()
 		{
@@ -133,7 +130,7 @@ namespace Tests
 			Assert.Equal(20f, Width("carStatSpeedIndicatorRect"));
 		}
 
-		// Job 8 and job 14's part cameras: an opened look is picked at a tap (TapOnCar<Part> i), saved as
+		// An opened look, with its part's camera, is picked at a tap (TapOnCar<Part> i), saved as
 		// picked<Part>, checked and put on the car.
 		[Theory]
 		[InlineData("isGlassPinkColorOpened", "TapOnCarGlassColor 2", "glassColorCamera", "glass [glass (Instance) _Color={pink} _Emission={pink}]")]
@@ -159,7 +156,6 @@ namespace Tests
 			Assert.False(On("carStatsUpgradeConfirmContainer"));
 		}
 
-		// Job 8
 		[Fact]
 		public void LockedLookAsksToConfirmAtItsPriceBacksOutOrBuysIt()
 		{
@@ -182,7 +178,7 @@ namespace Tests
 			Assert.True(!On("carStatsUpgradeConfirmContainer") && On("removeAdsButton") && !On("surprizeContainer"));
 		}
 
-		// Job 9: each stat's + asks its price, a purchase adds 10 and widens the bar, + hides at 100,
+		// Each stat's + asks its price, a purchase adds 10 and widens the bar, + hides at 100,
 		// the stat hints move on and then give way to the mission hints.
 		[Fact]
 		public void BuyingStatsRaisesThemWidensBarsHidesPlusAt100AndMovesHintsOn()
@@ -213,7 +209,7 @@ namespace Tests
 			Assert.False(On("carStatsUpgradeConfirmContainer"));
 		}
 
-		// Job 10: the mission menus, the locked mission's price, and the mission hints saved as they go.
+		// The mission menus, the locked mission's price, and the mission hints saved as they go.
 		[Fact]
 		public void MissionMenusOpenAndCloseALockedMissionAsksItsPriceAndMissionHintsAdvance()
 		{
@@ -237,7 +233,7 @@ namespace Tests
 			Assert.Equal("timeRacingGameplay1", Player.ActiveScene);
 		}
 
-		// Jobs 10 and 11: an open mission loads its scene; with ads on a roll under 45 of 100 plays a video first.
+		// An open mission loads its scene; with ads on a roll under 45 of 100 plays a video first.
 		[Theory]
 		[InlineData("", "TapOnTimeRacingMission 0", "timeRacingGameplay1", 44)]
 		[InlineData("isTimeRacingMission5Opened", "TapOnTimeRacingMission 4", "timeRacingGameplay5", 45)]
@@ -265,7 +261,6 @@ namespace Tests
 			Assert.Equal(scene.StartsWith("freeRide") ? 1 : 0, Regex.Matches(output, "Analytics: StartFreeRide").Count);
 		}
 
-		// Job 11
 		[Fact]
 		public void LockedFreeRideIsUnlockedBySharingAndTheSkateparkIsBoughtThenLoaded()
 		{
@@ -288,7 +283,7 @@ namespace Tests
 			Assert.Equal("freeRideSkateparkGameplay", Player.ActiveScene);
 		}
 
-		// Job 12: unpaid real money changes nothing; game cash removes the ads (or opens the prize box when short).
+		// Unpaid real money changes nothing; game cash removes the ads (or opens the prize box when short).
 		[Theory]
 		[InlineData(979999)]
 		[InlineData(980000)]
@@ -312,7 +307,6 @@ namespace Tests
 			Assert.False(On("removeAdsButton"));
 		}
 
-		// Job 13
 		[Fact]
 		public void PrizeBoxPlaysARewardedVideoThatOpensOnePrizeAndPaysIt()
 		{
@@ -331,7 +325,7 @@ namespace Tests
 			Assert.True(!On("surprizeContainer") && On("prizeBoxButton") && On("removeAdsButton"));
 		}
 
-		// Job 13's rule: the roll of 0..999 picks the prize by its band edges.
+		// The prize box's rule: the roll of 0..999 picks the prize by its band edges.
 		[Theory]
 		[InlineData(399, 1, 50)]
 		[InlineData(400, 2, 100)]
@@ -350,7 +344,6 @@ namespace Tests
 			Assert.Equal(new[] { prize }, Shown("prize"));
 		}
 
-		// Job 14
 		[Fact]
 		public void UpgradeMenusOpenAndCloseAndFreeCameraToggles()
 		{

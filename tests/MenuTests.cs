@@ -1,4 +1,4 @@
-// Jobs 1-5: the main menu opens in the machine's language with its rate-us and play-hint rules and
+// The main menu opens in the machine's language with its rate-us and play-hint rules and
 // the banner; play loads the garage; rate us; the social links pay once each; sharing.
 using Example;
 using UnityEngine;

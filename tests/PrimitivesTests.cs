@@ -1,4 +1,4 @@
-// Job 30: the PrimitivesPro generators make whole meshes, placed by their pivot, and refuse too many
+// The PrimitivesPro generators make whole meshes, placed by their pivot, and refuse too many
 // vertices.
 using System;
 using System.IO;

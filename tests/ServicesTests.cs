@@ -1,4 +1,4 @@
-// Jobs 15-18: ads (start, banner, videos, rewards by the present director, banner clicks), analytics
+// Ads (start, banner, videos, rewards by the present director, banner clicks), analytics
 // events, the Tutela start and the legacy player data with its purchases through IAPDirector.
 using System.Text.RegularExpressions;
 using UnityEngine;
